@@ -1,0 +1,9 @@
+namespace Rocket_Defense
+{
+    /// <summary>
+    /// An empty class with no members.
+    /// </summary>
+    class Sources
+    {
+    }
+}
