@@ -230,7 +230,7 @@ namespace Rocket_Defense
         public override void Draw(GameTime gameTime)
         {
             //Draw Objects
-            spriteBatch.Begin(SpriteBlendMode.AlphaBlend, SpriteSortMode.FrontToBack, SaveStateMode.None);
+            spriteBatch.Begin(SpriteSortMode.FrontToBack, BlendState.AlphaBlend);
 
             spriteBatch.Draw(scoreTexture, new Vector2(0, 670), null, Color.White, 0, Vector2.Zero, 1, SpriteEffects.None, scoreDepth);
             spriteBatch.DrawString(font, score.ToString(), new Vector2(5f, 695f), Color.Red, 0f, Vector2.Zero, 1f,

@@ -287,7 +287,7 @@ namespace CalneVex
         public override void Draw(GameTime gameTime)
         {
             //Start the sprite batch with alpha blending and sort front to back by depth
-            spriteBatch.Begin(SpriteBlendMode.AlphaBlend, SpriteSortMode.FrontToBack, SaveStateMode.None);
+            spriteBatch.Begin(SpriteSortMode.FrontToBack, BlendState.AlphaBlend);
 
             //draw the background for the score
             spriteBatch.Draw(scoreTexture, new Vector2(0, 670), null, Color.White, 0, Vector2.Zero, 1.0f,
