@@ -27,6 +27,15 @@ public class JobTests
     static List<Rocket> Rockets(GameManager m) { return Harness.Get<List<Rocket>>(m, "rocketList"); }
     static List<Bunker> Bunkers(GameManager m) { return Harness.Get<List<Bunker>>(m, "bunkerList"); }
 
+    // every bunker destroyed with the round's score at this, which ends the round on the next frame
+    static void LoseAllBunkers(Harness h, GameManager m, float score)
+    {
+        Harness.Set(m, "score", score);
+        foreach (Bunker bunker in Bunkers(m))
+            bunker.health = 0;
+        h.Step();
+    }
+
     // ten plated rockets, one a frame, each fired inside the ship's box while it is on screen
     static void Kill(Harness h, GameManager m, Ship ship)
     {
@@ -269,10 +278,7 @@ public class JobTests
     {
         using var h = Start();
         GameManager m = Round(h);
-        Harness.Set(m, "score", 500f);
-        foreach (Bunker bunker in Bunkers(m))
-            bunker.health = 0;
-        h.Step();
+        LoseAllBunkers(h, m, 500f);
         Assert.Equal("GameOver", State(h.Game));
         Assert.DoesNotContain(m, h.Game.Components);
         Assert.Equal(500, Harness.Get<float>(h.Game, "lastScore"));
@@ -304,10 +310,7 @@ public class JobTests
     {
         using var h = Start();
         GameManager old = Round(h);
-        Harness.Set(old, "score", 300f);
-        foreach (Bunker bunker in Bunkers(old))
-            bunker.health = 0;
-        h.Step();
+        LoseAllBunkers(h, old, 300f);
         h.Press(Harness.A);
         Assert.Equal("Start", State(h.Game));
         GameManager m = Round(h);
@@ -330,10 +333,7 @@ public class JobTests
         {
             Assert.Equal(new float[] { 700, 300, 0, 0, 0, 0, 0, 0, 0, 0 }, Harness.Get<float[]>(h.Game, "highScores"));
             GameManager m = Round(h);
-            Harness.Set(m, "score", 500f);
-            foreach (Bunker bunker in Bunkers(m))
-                bunker.health = 0;
-            h.Step();
+            LoseAllBunkers(h, m, 500f);
         }
         Assert.Equal(new[] { "700", "500", "300", "0", "0", "0", "0", "0", "0", "0" }, File.ReadAllLines("hscores.txt"));
         using (var h = new Harness(() => new Game1()))

@@ -21,6 +21,15 @@ public class JobTests
     static List<Rocket> Rockets(GameManager m) { return Harness.Get<List<Rocket>>(m, "rocketList"); }
     static List<Bunker> Bunkers(GameManager m) { return Harness.Get<List<Bunker>>(m, "bunkerList"); }
 
+    // every bunker destroyed with the round's score at this, which ends the round on the next frame
+    static void LoseAllBunkers(Harness h, GameManager m, float score)
+    {
+        Harness.Set(m, "score", score);
+        foreach (Bunker bunker in Bunkers(m))
+            bunker.Health = 0;
+        h.Step();
+    }
+
     // ten plated rockets, one a frame, each fired inside the ship's box while it is on screen
     static void Kill(Harness h, GameManager m, Ship ship)
     {
@@ -263,10 +272,7 @@ public class JobTests
     {
         using var h = Start();
         GameManager m = Round(h);
-        Harness.Set(m, "score", 500f);
-        foreach (Bunker bunker in Bunkers(m))
-            bunker.Health = 0;
-        h.Step();
+        LoseAllBunkers(h, m, 500f);
         Assert.Equal("GameOver", State(h.Game));
         Assert.DoesNotContain(m, h.Game.Components);
         Assert.Equal(500, Harness.Get<float>(h.Game, "lastScore"));
@@ -298,10 +304,7 @@ public class JobTests
     {
         using var h = Start();
         GameManager old = Round(h);
-        Harness.Set(old, "score", 300f);
-        foreach (Bunker bunker in Bunkers(old))
-            bunker.Health = 0;
-        h.Step();
+        LoseAllBunkers(h, old, 300f);
         h.Press(Harness.A);
         Assert.Equal("Start", State(h.Game));
         GameManager m = Round(h);
