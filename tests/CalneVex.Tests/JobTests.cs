@@ -9,7 +9,7 @@ using Xunit;
 // One test a job of ../shared/JOBS.md, through Game1 and GameManager as Program.Main joins them
 public class JobTests
 {
-    // each game starts from no score table, but the one that keeps it
+    // every test starts without hscores.txt, but the one about keeping it
     static Harness Start()
     {
         File.Delete("hscores.txt");
