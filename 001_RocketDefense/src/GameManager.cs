@@ -101,8 +101,7 @@ namespace Rocket_Defense
             scoreDepth = .9f;
             stringDepth = 1f;
             bunkerDepth = .8f;
-            // 9 is outside SpriteBatch's 0 to 1 depth range.
-            healthBorderDepth = 9f;
+            healthBorderDepth = .98f;
             healthBarDepth = .99f;
             expDepth = 1f;
 
@@ -156,6 +155,7 @@ namespace Rocket_Defense
         {
             //GetStates
             gamepadState = GamePad.GetState(PlayerIndex.One);
+            audioEngine.Update();
            
             //game logic
             switch (currentGameState)
@@ -168,19 +168,20 @@ namespace Rocket_Defense
 
                         for (int i = 0; i < rocketList.Count(); i++)
                         {
-                            // RemoveRocket shifts later rockets down one slot, so the rocket after
-                            // a removed one is skipped until the next frame.
                             rocketList[i].Update();
                             if (rocketList[i].IsOffScreen())
-                                RemoveRocket(i);
+                                RemoveRocket(i--);
                         }
 
                         for (int i = 0; i < shipList.Count(); i++)
                         {
+                            Ship ship = shipList[i];
                             shipList[i].Update(gameTime, bunkerList);
                             //check collisions for all ships
                             DetectCollisions(i);
                             DetectShipCollision(i);
+                            if (!shipList.Contains(ship))       // destroyed: the next ship moved into slot i
+                                i--;
                         }
 
                         //Rotate Cannon
@@ -290,9 +291,7 @@ namespace Rocket_Defense
         {
             for (int j = 0; j < rocketList.Count; j++)
             {
-                // Set false once rocket j is removed so it is not tested against more weapons. The
-                // loop index j is not stepped back, so the rocket that moves into slot j is
-                // skipped this frame.
+                // Set false once rocket j is removed so it is not tested against more weapons.
                 bool b = true;
                 //check for bombs
                 for (int k = 0; k < shipList[i].GetBombList().Count() && b; k++)
@@ -304,7 +303,7 @@ namespace Rocket_Defense
                         shipList[i].GetExpList().Add(new Explosion(new Vector2(rocketList[j].Position.X - rocketTexture.Width, rocketList[j].Position.Y - rocketTexture.Height)));
                         score += shipList[i].GetBombList()[k].Points;
                         shipList[i].GetBombList().RemoveAt(k);
-                        RemoveRocket(j);
+                        RemoveRocket(j--);
                         b = false;
                     }
                 }
@@ -317,7 +316,7 @@ namespace Rocket_Defense
                         shipList[i].GetExpList().Add(new Explosion(new Vector2(rocketList[j].Position.X - rocketTexture.Width, rocketList[j].Position.Y - rocketTexture.Height)));
                         score += shipList[i].GetSlugList()[k].Points;
                         shipList[i].GetSlugList().RemoveAt(k);
-                        RemoveRocket(j);
+                        RemoveRocket(j--);
                         b = false;
                     }
                 }
@@ -331,7 +330,7 @@ namespace Rocket_Defense
                         score += shipList[i].GetMissileList()[k].Points;
 
                         shipList[i].GetMissileList().RemoveAt(k);
-                        RemoveRocket(j);
+                        RemoveRocket(j--);
                         b = false;
                     }
                 }
@@ -348,7 +347,7 @@ namespace Rocket_Defense
                     //reduce ship health and delete items
                     shipList[i].Health -= rocketList[j].Damage;
                     shipList[i].GetExpList().Add(new Explosion(new Vector2(rocketList[j].Position.X - rocketTexture.Width, rocketList[j].Position.Y - rocketTexture.Height * 2)));
-                    RemoveRocket(j);
+                    RemoveRocket(j--);
 
                     //if ship health is zero or less, explode ship and adjust gameplay (explode ship function adds explosions as a ship explodes)
                     if (shipList[i].Health <= 0)
@@ -388,8 +387,7 @@ namespace Rocket_Defense
                         //delete destroyed ship
                         shipList.RemoveAt(i);
                         // Returns at once because index i now refers to a different ship or is
-                        // past the end of the list; the caller's loop still goes on to i + 1, so
-                        // the ship that moved into slot i is not updated this frame.
+                        // past the end of the list.
                         return;
                     }
                 }

@@ -46,9 +46,8 @@ namespace Rocket_Defense
             // The heading is worked out again every frame toward the stored target, so the missile
             // turns as it flies.
             _motion = _tPosition - _position;           // get the distance we need to go towards the goal
-            // If the missile sits exactly on the target, the vector is zero and normalising it
-            // gives NaN.
-            _motion.Normalize();
+            if (_motion != Vector2.Zero)                // a missile on its target stays there
+                _motion.Normalize();
 
             _position += _motion * Speed;               // go the distance towards the goal
 

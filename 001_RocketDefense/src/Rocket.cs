@@ -71,10 +71,8 @@ namespace Rocket_Defense
         // if rocket has moved outside of the window then return
         public bool IsOffScreen()
         {
-            // There is no bottom-edge check, so a rocket heading downward counts as on screen
-            // until it leaves by another side.
             if ( (Position.X < 0 || Position.Y < 0) || 
-                 (Position.X > 1280) )
+                 (Position.X > 1280 || Position.Y > 720) )
                 return true;
             return false;
         }

@@ -149,10 +149,8 @@ namespace Rocket_Defense
             for (int i = 0; i < _expList.Count; i++)
             {
                 _expList[i].Update(gameTime);
-                // RemoveAt inside a forward loop with no step back means the next item shifts into
-                // slot i and misses its update this frame.
                 if (_expList[i].atLastFrame())      // if the set of pixels is at its last set, remove
-                    _expList.RemoveAt(i);
+                    _expList.RemoveAt(i--);
             }
         }
 
@@ -199,7 +197,7 @@ namespace Rocket_Defense
             _bombDelay -= delay;
             if ((_bombList.Count < _MAXBOMBS) && (_bombDelay < 0))
             {
-                _bombList.Add(new Bomb(new Vector2(Position.X + _width * 0.47f, Position.Y + 0.66f * _height), _bombWidth, _bombWidth, Speed));
+                _bombList.Add(new Bomb(new Vector2(Position.X + _width * 0.47f, Position.Y + 0.66f * _height), _bombWidth, _bombHeight, Speed));
                 _bombDelay = _BDELAY;
             }
         }
@@ -266,15 +264,13 @@ namespace Rocket_Defense
                 _bombList[i].Update();                              // first update the position of the bombs
                 if (CollidesWithBunker(_bombList[i]))               // if it hits one of the bunkers
                 {
-                    // Removing at i moves the next bomb into i, and the loop then steps past it
-                    // without updating it this frame.
                     _expList.Add(new Explosion(new Vector2(_bombList[i].Position.X - _bombWidth, _bombList[i].Position.Y)));        // create an explosion at that position
-                    _bombList.RemoveAt(i);                          // remove the bomb
+                    _bombList.RemoveAt(i--);                        // remove the bomb
                 }
                 else if (_bombList[i].Position.Y >= _GROUND)        // or if it hits the ground
                 {                                                   // create an explosion and remove the bomb
                     _expList.Add(new Explosion(new Vector2(_bombList[i].Position.X - _bombWidth, _bombList[i].Position.Y)));
-                    _bombList.RemoveAt(i);
+                    _bombList.RemoveAt(i--);
                 }
             }
 
@@ -285,12 +281,12 @@ namespace Rocket_Defense
                 if (CollidesWithBunker(_slugList[i]))
                 {
                     _expList.Add(new Explosion(new Vector2(_slugList[i].Position.X - _slugWidth / 2, _slugList[i].Position.Y)));
-                    _slugList.RemoveAt(i);
+                    _slugList.RemoveAt(i--);
                 }
                 else if (_slugList[i].Position.Y >= _GROUND)
                 {
                     _expList.Add(new Explosion(new Vector2(_slugList[i].Position.X - _slugWidth / 2, _slugList[i].Position.Y)));
-                    _slugList.RemoveAt(i);
+                    _slugList.RemoveAt(i--);
                 }
             }
             // Same method as bombs for missiles
@@ -302,12 +298,12 @@ namespace Rocket_Defense
                     // Explosions are shifted left by a different amount for each weapon type to
                     // line the 64-pixel effect up with the sprite.
                     _expList.Add(new Explosion(new Vector2(_missileList[i].Position.X - _missileWidth*2, _missileList[i].Position.Y)));
-                    _missileList.RemoveAt(i);
+                    _missileList.RemoveAt(i--);
                 }
                 else if (_missileList[i].Position.Y >= _GROUND)
                 {
                     _expList.Add(new Explosion(new Vector2(_missileList[i].Position.X - _missileWidth*2, _missileList[i].Position.Y)));
-                    _missileList.RemoveAt(i);
+                    _missileList.RemoveAt(i--);
                 }
             }
         }

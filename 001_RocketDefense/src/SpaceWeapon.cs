@@ -18,7 +18,7 @@ namespace Rocket_Defense
         protected float _health;        // for bunkers
 
         public SpaceWeapon(float depth, float speed):
-            base(depth, speed)
+            base(0, 0, speed, depth)
         {
         }
 
