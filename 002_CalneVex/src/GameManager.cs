@@ -128,9 +128,8 @@ namespace CalneVex
             scoreDepth = 0.9f; //initialize scoreDepth to 0.9
             stringDepth = 1f; //initialize stingDepth to 1.0
             bunkerDepth = 0.8f; //initialize bunkerDepth to 0.8
-            // This is far above 1. The border sorts last of all under FrontToBack, but XNA expects
-            // layer depths from 0 to 1.
-            healthBorderDepth = 9f; //initialize healthBorderDepth to 9
+            // Just under the bar, so the border shows where the bar has shortened.
+            healthBorderDepth = 0.98f; //initialize healthBorderDepth to 0.98
             healthBarDepth = 0.99f; //initalize healthBarDepth to 0.99
             expDepth = 1.0f; //initialize explosion depth to 1.0
 
@@ -192,6 +191,7 @@ namespace CalneVex
         {
             keyboardState = Keyboard.GetState();    //update keyboard state
             gamepadState = GamePad.GetState(PlayerIndex.One);   //update gamepad state
+            audioEngine.Update();   //advance the sounds and let go of finished cues
             switch (currentGameState) //check to see if the game is paused or not
             {
                 //condition if the game is not paused
@@ -201,16 +201,17 @@ namespace CalneVex
                     addShips(gameTime.ElapsedGameTime.Milliseconds); //add a ship if possible
 
                     // Count is read again on each pass because removeRocket shrinks the list
-                    // inside the loop. The element after a removed rocket moves into index i and
-                    // is skipped until the next frame.
+                    // inside the loop; i steps back so the rocket that moves into index i is not
+                    // skipped.
                     for (int i = 0; i < Enumerable.Count(rocketList); i++) //update all rockets
                     {
                         rocketList[i].update(); //update rocket positions
-                        if (rocketList[i].isOffScreen() == true) removeRocket(i); //rockets that go off the side of the screen are removed
+                        if (rocketList[i].isOffScreen() == true) removeRocket(i--); //rockets that go off the side of the screen are removed
                     }
 
                     for (int i = 0; i < Enumerable.Count(shipList); i++) //update all ships and check collissions with bunkers
                     {
+                        Ship ship = shipList[i]; //the ship of this pass, to see whether it was destroyed
                         //update ship patterns, pass in random number, game time, and a list of the bunkers
                         shipList[i].update(rand.Next(5), gameTime, bunkerList);
                         //get a list of all bombs from the current ship
@@ -226,6 +227,8 @@ namespace CalneVex
                         DetectCollisions();
                         //detect collisions between rockets and ships
                         DetectShipCollision(i);
+                        //a destroyed ship's slot now holds the next ship, so go over slot i again
+                        if (!shipList.Contains(ship)) i--;
                     }
 
                     //Rotate cannon right and left using left and right D-PAD or left analog stick with normalized vector values;
@@ -381,8 +384,8 @@ namespace CalneVex
         {
             for (int i = 0; i < Enumerable.Count(rocketList); i++) //loop over rocket list
             {
-                // After removeRocket(i), index i holds a different rocket. This flag stops the
-                // remaining loops from testing that rocket against the other weapon lists.
+                // After removeRocket(i--), i no longer names the removed rocket. This flag stops the
+                // remaining loops from testing rocket i against the other weapon lists.
                 bool collisionCheck = true; //do not look for collisions if a rocket has already hit an object
                 // Removing bomb j shifts the later bombs down, but the flag ends the loop, so no
                 // index is skipped.
@@ -398,7 +401,7 @@ namespace CalneVex
                             rocketList[i].position.Y - rocketTexture.Height))); //create an explosion at the rocket's position
                         score += bombList[j].points; //add to score so long as a collision was detected
                         bombList.RemoveAt(j); //remove the bomb  from the list
-                        removeRocket(i); //remove the rocket from the list
+                        removeRocket(i--); //remove the rocket from the list
                         soundBank.PlayCue("shortExplode"); //play explosion sound
                         collisionCheck = false; //no longer looking for other collisions for this rocket
                     }
@@ -413,7 +416,7 @@ namespace CalneVex
                             rocketList[i].position.Y - rocketTexture.Height)));   //create an explosion at the rocket's position
                         score += slugList[j].points; //add to score
                         slugList.RemoveAt(j); //remove the slug from the list
-                        removeRocket(i); //remove the rocket from the list
+                        removeRocket(i--); //remove the rocket from the list
                         soundBank.PlayCue("shortExplode"); //play explosion sound
                         collisionCheck = false; //no longer looking for other collisions for this rocket
                     }
@@ -427,7 +430,7 @@ namespace CalneVex
                         expList.Add(new Explosion(new Vector2(rocketList[i].position.X - rocketTexture.Width, rocketList[i].position.Y - rocketTexture.Height))); //create an explosion at the rocket's position
                         score += missileList[j].points; //add to score
                         missileList.RemoveAt(j); //remove missile from missile list
-                        removeRocket(i); //remove rocket from the rocket list
+                        removeRocket(i--); //remove rocket from the rocket list
                         soundBank.PlayCue("shortExplode"); //play explosion sound
                         collisionCheck = false; //no longer looking for other collisions for this rocket
                     }
@@ -446,9 +449,7 @@ namespace CalneVex
                     expList.Add(new Explosion(new Vector2(rocketList[j].position.X - rocketTexture.Width,
                             rocketList[j].position.Y - rocketTexture.Height * 2))); //create an explosion at the rockets position
                     soundBank.PlayCue("shortExplode"); //play explosion sound
-                    // After a plated rocket is removed, rocket j+1 moves into index j and is
-                    // skipped by the j++ until the next call.
-                    removeRocket(j); //remove the rocket from the rocket list
+                    removeRocket(j--); //remove the rocket from the rocket list
                     if (shipList[i].health <= 0)
                     {
                         numShipsDestroyed++; //increase number of ships destroyed

@@ -29,13 +29,13 @@ namespace CalneVex
         public float angle { get { return _angle; } set { _angle = value; } }
 
         /// <summary>
-        /// Normalize on a zero vector gives NaN components. That can happen once the missile sits
-        /// exactly on its target.
+        /// A missile that sits exactly on its target stays there: a zero vector is not normalized,
+        /// since that would give NaN components.
         /// </summary>
         public override void update()
         {
             _motion = _tPosition - _position;
-            _motion.Normalize();
+            if (_motion != Vector2.Zero) _motion.Normalize();
             _position += _motion * speed;
             float x = _tPosition.X - _position.X;
             float y = _tPosition.Y - _position.Y;

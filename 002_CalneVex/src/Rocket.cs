@@ -54,8 +54,7 @@ namespace CalneVex
 
         public bool isOffScreen()
         {
-            // The bottom edge is not tested.
-            return (position.X < 0 || position.Y < 0 || position.X > 1280);
+            return (position.X < 0 || position.Y < 0 || position.X > 1280 || position.Y > 720);
         }
     }
 }

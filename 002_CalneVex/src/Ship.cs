@@ -124,15 +124,13 @@ namespace CalneVex
                 // We are destroyed.
                 if (collidesWithBunker(_bombList[i]))
                 {
-                    // After RemoveAt the next item shifts into index i and the loop's i++ skips it
-                    // for this frame. That item is picked up on the next frame.
                     _expList.Add(new Explosion(new Vector2(_bombList[i].position.X - _bombWidth, _bombList[i].position.Y)));
-                    _bombList.RemoveAt(i);
+                    _bombList.RemoveAt(i--);
                 }
                 else if (_bombList[i].position.Y >= GROUND)
                 {
                     _expList.Add(new Explosion(new Vector2(_bombList[i].position.X - _bombWidth, _bombList[i].position.Y)));
-                    _bombList.RemoveAt(i);
+                    _bombList.RemoveAt(i--);
                 }
             }
             for (int i = 0; i < _slugList.Count; i++)
@@ -142,12 +140,12 @@ namespace CalneVex
                 if (collidesWithBunker(_slugList[i]))
                 {
                     _expList.Add(new Explosion(new Vector2(_slugList[i].position.X - (_slugWidth / 2), _slugList[i].position.Y)));
-                    _slugList.RemoveAt(i);
+                    _slugList.RemoveAt(i--);
                 }
                 else if (_slugList[i].position.Y >= GROUND)
                 {
                     _expList.Add(new Explosion(new Vector2(_slugList[i].position.X - (_slugWidth / 2), _slugList[i].position.Y)));
-                    _slugList.RemoveAt(i);
+                    _slugList.RemoveAt(i--);
                 }
             }
             for (int i = 0; i < _missileList.Count; i++)
@@ -157,20 +155,20 @@ namespace CalneVex
                 if (collidesWithBunker(_missileList[i]))
                 {
                     _expList.Add(new Explosion(new Vector2(_missileList[i].position.X - (_missileWidth * 2), _missileList[i].position.Y)));
-                    _missileList.RemoveAt(i);
+                    _missileList.RemoveAt(i--);
 
                 }
                 else if (_missileList[i].position.Y >= GROUND)
                 {
                     _expList.Add(new Explosion(new Vector2(_missileList[i].position.X - (_missileWidth * 2), _missileList[i].position.Y)));
-                    _missileList.RemoveAt(i);
+                    _missileList.RemoveAt(i--);
                 }
             }
             // Explosions are dropped once their frame reaches 16.
             for (int i = 0; i < _expList.Count; i++)
             {
                 _expList[i].update(gameTime);
-                if (_expList[i].frame >= 16) _expList.RemoveAt(i);
+                if (_expList[i].frame >= 16) _expList.RemoveAt(i--);
             }
             // The counter runs from 5 down to -1, so a volley is attempted on every sixth update.
             if (_counter < 0)
@@ -223,7 +221,7 @@ namespace CalneVex
                 // _speed directly.
                 _bombList.Add(new Bomb(new Vector2(position.X + _width * .47f, position.Y + (_height * .66f)),
                                         _bombWidth,
-                                        _bombWidth,
+                                        _bombHeight,
                                         speed));
                 _bombDelay = _BDELAY;
             }

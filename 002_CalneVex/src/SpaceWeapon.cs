@@ -12,7 +12,7 @@ namespace CalneVex
         {
         }
 
-        public SpaceWeapon(float depth, float speed) : base(depth, speed)
+        public SpaceWeapon(float depth, float speed) : base(0, 0, speed, depth)
         {
         }
 

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Graphics;
 using CalneVex;
 using Xunit;
 
@@ -45,6 +46,19 @@ public class JobTests
             m.launchRocket(ship.position + new Vector2(10, 50), true);
             h.Step();
         }
+    }
+
+    // one pixel of what the round draws over black
+    static Color Drawn(Harness h, GameManager m, Vector2 at)
+    {
+        using var target = new RenderTarget2D(h.Game.GraphicsDevice, 1280, 720);
+        h.Game.GraphicsDevice.SetRenderTarget(target);
+        h.Game.GraphicsDevice.Clear(Color.Black);
+        m.Draw(new GameTime());
+        h.Game.GraphicsDevice.SetRenderTarget(null);
+        var pixel = new Color[1];
+        target.GetData(0, new Rectangle((int)at.X, (int)at.Y, 1, 1), pixel, 0, 1);
+        return pixel[0];
     }
 
     [Fact]
@@ -131,6 +145,10 @@ public class JobTests
         h.Step();
         Assert.Equal(new[] { 950f, 975f, 900f }, Bunkers(m).Select(b => b.health));
         Assert.Equal(explosions + 3, ship.getExpList().Count);
+        // the bar, 100 px at full health, is 90 px long over its border
+        Vector2 bar = Bunkers(m)[2].position + new Vector2(0, 105);
+        Assert.Equal(new Color(0, 200, 0), Drawn(h, m, bar + new Vector2(85, 0)));
+        Assert.Equal(Color.White, Drawn(h, m, bar + new Vector2(95, 0)));
 
         Bunkers(m)[0].health = 50;
         ship.getBombList().Add(new Bomb(new Vector2(240, 600), 10, 16, 1));
