@@ -48,17 +48,17 @@ public class JobTests
         }
     }
 
-    // one pixel of what the round draws over black
-    static Color Drawn(Harness h, GameManager m, Vector2 at)
+    // the pixels of one part of what the round draws over black
+    static Color[] Drawn(Harness h, GameManager m, Rectangle part)
     {
         using var target = new RenderTarget2D(h.Game.GraphicsDevice, 1280, 720);
         h.Game.GraphicsDevice.SetRenderTarget(target);
         h.Game.GraphicsDevice.Clear(Color.Black);
         m.Draw(new GameTime());
         h.Game.GraphicsDevice.SetRenderTarget(null);
-        var pixel = new Color[1];
-        target.GetData(0, new Rectangle((int)at.X, (int)at.Y, 1, 1), pixel, 0, 1);
-        return pixel[0];
+        var pixels = new Color[part.Width * part.Height];
+        target.GetData(0, part, pixels, 0, pixels.Length);
+        return pixels;
     }
 
     [Fact]
@@ -147,8 +147,9 @@ public class JobTests
         Assert.Equal(explosions + 3, ship.getExpList().Count);
         // the bar, 100 px at full health, is 90 px long over its border
         Vector2 bar = Bunkers(m)[2].position + new Vector2(0, 105);
-        Assert.Equal(new Color(0, 200, 0), Drawn(h, m, bar + new Vector2(85, 0)));
-        Assert.Equal(Color.White, Drawn(h, m, bar + new Vector2(95, 0)));
+        Color[] row = Drawn(h, m, new Rectangle((int)bar.X, (int)bar.Y, 100, 1));
+        Assert.Equal(new Color(0, 200, 0), row[85]);
+        Assert.Equal(Color.White, row[95]);
 
         Bunkers(m)[0].health = 50;
         ship.getBombList().Add(new Bomb(new Vector2(240, 600), 10, 16, 1));
