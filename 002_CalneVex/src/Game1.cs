@@ -79,12 +79,12 @@ namespace CalneVex
         protected override void LoadContent()
         {
             spriteBatch = new SpriteBatch(GraphicsDevice);
-            backgroundTexture = Content.Load<Texture2D>("images\\\\background");
-            groundTexture = Content.Load<Texture2D>("images\\\\ground");
-            startTexture = Content.Load<Texture2D>("images\\\\start");
-            highscoreTexture = Content.Load<Texture2D>("images\\\\highscore");
-            hsFieldTexture = Content.Load<Texture2D>("images\\\\hsfield");
-            hsBottomTexture = Content.Load<Texture2D>("images\\\\hsBottom");
+            backgroundTexture = Content.Load<Texture2D>("images\\background");
+            groundTexture = Content.Load<Texture2D>("images\\ground");
+            startTexture = Content.Load<Texture2D>("images\\start");
+            highscoreTexture = Content.Load<Texture2D>("images\\highscore");
+            hsFieldTexture = Content.Load<Texture2D>("images\\hsfield");
+            hsBottomTexture = Content.Load<Texture2D>("images\\hsBottom");
             font = Content.Load<SpriteFont>("myFont");
             hsFont = Content.Load<SpriteFont>("hsFont");
 
@@ -196,7 +196,7 @@ namespace CalneVex
             // at 0.75, overlays at 0.9, and text and screens at 1.
             spriteBatch.Begin(SpriteSortMode.FrontToBack, BlendState.AlphaBlend);
             spriteBatch.Draw(backgroundTexture, Vector2.Zero, null, Color.White, 0, Vector2.Zero, 1, SpriteEffects.None, 0);
-            spriteBatch.Draw(groundTexture, new Vector2(0, 595), null, Color.White, 0, Vector2.Zero, 1, SpriteEffects.None, (float).75);
+            spriteBatch.Draw(groundTexture, new Vector2(0, 595), null, Color.White, 0, Vector2.Zero, 1, SpriteEffects.None, 0.75f);
 
             string score;
             if (currentGameState.Equals(GameState.Start))

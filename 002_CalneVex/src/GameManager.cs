@@ -203,13 +203,13 @@ namespace CalneVex
                     // Count is read again on each pass because removeRocket shrinks the list
                     // inside the loop; i steps back so the rocket that moves into index i is not
                     // skipped.
-                    for (int i = 0; i < Enumerable.Count(rocketList); i++) //update all rockets
+                    for (int i = 0; i < rocketList.Count; i++) //update all rockets
                     {
                         rocketList[i].update(); //update rocket positions
                         if (rocketList[i].isOffScreen() == true) removeRocket(i--); //rockets that go off the side of the screen are removed
                     }
 
-                    for (int i = 0; i < Enumerable.Count(shipList); i++) //update all ships and check collissions with bunkers
+                    for (int i = 0; i < shipList.Count; i++) //update all ships and check collissions with bunkers
                     {
                         Ship ship = shipList[i]; //the ship of this pass, to see whether it was destroyed
                         //update ship patterns, pass in random number, game time, and a list of the bunkers
@@ -263,10 +263,10 @@ namespace CalneVex
                         prevPadState.Buttons.RightStick == ButtonState.Released)
                         cheat = !cheat;
 
-                    // 1.5707964 is pi/2 as a float. The clamp runs after firing, so a rocket
-                    // launched this frame may use an angle slightly past the limit.
-                    if (rotateAngle > 1.5707964f) rotateAngle = 1.5707964f; //prevent cannon angle from exceeding 90 degrees CW
-                    if (rotateAngle < -1.5707964f) rotateAngle = -1.5707964f; //prevent cannon angle from exceeding 90 degrees CCW
+                    // The clamp runs after firing, so a rocket launched this frame may use an
+                    // angle slightly past the limit.
+                    if (rotateAngle > MathHelper.PiOver2) rotateAngle = MathHelper.PiOver2; //prevent cannon angle from exceeding 90 degrees CW
+                    if (rotateAngle < -MathHelper.PiOver2) rotateAngle = -MathHelper.PiOver2; //prevent cannon angle from exceeding 90 degrees CCW
                     break;
                 case GameState.Paused:
                     break;
@@ -300,7 +300,7 @@ namespace CalneVex
                 SpriteEffects.None, stringDepth);
 
             //Draw sprites for bunkers and cannons
-            for (int i = 0; i < Enumerable.Count(bunkerList); i++)
+            for (int i = 0; i < bunkerList.Count; i++)
             {
                 if (bunkerList[i].exists())
                 {
@@ -322,7 +322,7 @@ namespace CalneVex
             }
 
             //Draws objects for all ships in shipList
-            for (int i = 0; i < Enumerable.Count(shipList); i++)
+            for (int i = 0; i < shipList.Count; i++)
             {
                 spriteBatch.Draw(shipTexture, shipList[i].position, null, Color.White, 0, Vector2.Zero, 1.0f,
                         SpriteEffects.None, shipList[i].depth);
@@ -382,14 +382,14 @@ namespace CalneVex
         //Public method that checks for collisions between rockets and all different weapons
         public void DetectCollisions()
         {
-            for (int i = 0; i < Enumerable.Count(rocketList); i++) //loop over rocket list
+            for (int i = 0; i < rocketList.Count; i++) //loop over rocket list
             {
                 // After removeRocket(i--), i no longer names the removed rocket. This flag stops the
                 // remaining loops from testing rocket i against the other weapon lists.
                 bool collisionCheck = true; //do not look for collisions if a rocket has already hit an object
                 // Removing bomb j shifts the later bombs down, but the flag ends the loop, so no
                 // index is skipped.
-                for (int j = 0; j < Enumerable.Count(bombList) && collisionCheck; j++) //loop over bomb list until no bombs remain, 
+                for (int j = 0; j < bombList.Count && collisionCheck; j++) //loop over bomb list until no bombs remain, 
                     //or a bomb has been removed and can no longer be looped through
                 {
                     if (rocketList[i].collides(bombList[j]))    //check to see if a rocket hits a bomb
@@ -406,7 +406,7 @@ namespace CalneVex
                         collisionCheck = false; //no longer looking for other collisions for this rocket
                     }
                 }
-                for (int j = 0; j < Enumerable.Count(slugList) && collisionCheck; j++) //loop over slug list until no slugs remain, 
+                for (int j = 0; j < slugList.Count && collisionCheck; j++) //loop over slug list until no slugs remain, 
                     //or a slug has been removed and can no longer be looped through
                 {
                     if (rocketList[i].collides(slugList[j]))    //check to see if a rocket hits a slug
@@ -421,7 +421,7 @@ namespace CalneVex
                         collisionCheck = false; //no longer looking for other collisions for this rocket
                     }
                 }
-                for (int j = 0; j < Enumerable.Count(missileList) && collisionCheck; j++) //loop over missiles until no missiles remain, 
+                for (int j = 0; j < missileList.Count && collisionCheck; j++) //loop over missiles until no missiles remain, 
                     //or a missile has been removed and can no longer be looped through
                 {
                     if (rocketList[i].collides(missileList[j]))
@@ -441,7 +441,7 @@ namespace CalneVex
         //Detects a collision between a rocket and a ship
         public void DetectShipCollision(int i)
         {
-            for (int j = 0; j < Enumerable.Count(rocketList); j++) //loop over rockets
+            for (int j = 0; j < rocketList.Count; j++) //loop over rockets
             {
                 if (rocketList[j].collides(shipList[i]) && rocketList[j].plated) //check to see if a plated rocket has collided with a ship
                 {
@@ -522,7 +522,7 @@ namespace CalneVex
         {
             //set a boolean flag to true (assume all bunkers are destroyed)
             Boolean allbunkersdestroyed = true;
-            for (int i = 0; i < Enumerable.Count(bunkerList); i++) //loop over all bunkers
+            for (int i = 0; i < bunkerList.Count; i++) //loop over all bunkers
             {
                 if (bunkerList[i].exists()) allbunkersdestroyed = false; //if one bunker remains, set flag to false
 
