@@ -292,9 +292,9 @@ namespace Rocket_Defense
             for (int j = 0; j < rocketList.Count; j++)
             {
                 // Set false once rocket j is removed so it is not tested against more weapons.
-                bool b = true;
+                bool collisionCheck = true;
                 //check for bombs
-                for (int k = 0; k < shipList[i].GetBombList().Count() && b; k++)
+                for (int k = 0; k < shipList[i].GetBombList().Count() && collisionCheck; k++)
                 {
                     if (rocketList[j].Collides(shipList[i].GetBombList()[k]))
                     {
@@ -304,11 +304,11 @@ namespace Rocket_Defense
                         score += shipList[i].GetBombList()[k].Points;
                         shipList[i].GetBombList().RemoveAt(k);
                         RemoveRocket(j--);
-                        b = false;
+                        collisionCheck = false;
                     }
                 }
                 //same process as bombs
-                for (int k = 0; k < shipList[i].GetSlugList().Count() && b; k++)
+                for (int k = 0; k < shipList[i].GetSlugList().Count() && collisionCheck; k++)
                 {
                     if (rocketList[j].Collides(shipList[i].GetSlugList()[k]))
                     {
@@ -317,11 +317,11 @@ namespace Rocket_Defense
                         score += shipList[i].GetSlugList()[k].Points;
                         shipList[i].GetSlugList().RemoveAt(k);
                         RemoveRocket(j--);
-                        b = false;
+                        collisionCheck = false;
                     }
                 }
                 //same process as bombs
-                for (int k = 0; k < shipList[i].GetMissileList().Count() && b; k++)
+                for (int k = 0; k < shipList[i].GetMissileList().Count() && collisionCheck; k++)
                 {
                     if (rocketList[j].Collides(shipList[i].GetMissileList()[k]))
                     {
@@ -331,7 +331,7 @@ namespace Rocket_Defense
 
                         shipList[i].GetMissileList().RemoveAt(k);
                         RemoveRocket(j--);
-                        b = false;
+                        collisionCheck = false;
                     }
                 }
             }
